@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MainMenuBall : MonoBehaviour
+{
+    public Color[] myCol;
+    Animator myAnim;
+
+    void Start()
+    {
+        myAnim = GameObject.FindGameObjectWithTag("Smoky").GetComponentInChildren<Animator>();
+    }
+    void Update()
+    {
+
+
+    }
+    void OnTriggerEnter2D(Collider2D col)
+    {
+
+
+    }
+    void LoadNextScene()
+    {
+        myAnim.SetTrigger("SmokeOut");
+        FindObjectOfType<MainMenuScript>().Masync.allowSceneActivation = true;
+
+    }
+}
