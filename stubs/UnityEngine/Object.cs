@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -85,6 +86,11 @@ namespace UnityEngine
                 if (c) return c;
             }
             return null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
         }
     }
 
