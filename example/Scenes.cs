@@ -120,7 +120,8 @@ public static class Scenes
         Common();
         Manager();
         Obj("UnityAdds").AddComponent<UnityAdds>();
-        Set(Obj("GamePromoManager").AddComponent<GamePromoManager>(), "IsPortrait", true, "buttonPlay", new Texture2D(150, 150), "buttonClose", new Texture2D(150, 150));
+        Set(Obj("GamePromoManager").AddComponent<GamePromoManager>(), "IsPortrait", true, "buttonPlay", new Texture2D(150, 150), "buttonClose", new Texture2D(150, 150),
+            "promoData", new PromoData(), "iconPromo", new IconPromo());
         Set(Obj("NativeShare").AddComponent<NativeShare>(), "shareText", "Drop the ball onto the stickmen, 60 levels!");
         Collider(Obj("btnPlay", 0, 3.5f), 0.5f);
         Collider(Obj("btnShare", -1.5f, -4), 0.4f);

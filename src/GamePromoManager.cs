@@ -76,6 +76,7 @@ public class GamePromoManager : MonoBehaviour {
 
     IEnumerator Start()
     {
+        StartCoroutine(iconsloading());
         if (IsPortrait)
         {
             url =PortraitUrl;
