@@ -17,8 +17,8 @@ public class MainMenuBall : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D col)
     {
-
-
+        myAnim.SetTrigger("SmokeIn");
+        Invoke("LoadNextScene", 0.7f);
     }
     void LoadNextScene()
     {

@@ -99,6 +99,7 @@ public class MainMenuScript : MonoBehaviour
                 {
                     if (Time.timeScale == 1)
                     {
+                        Application.OpenURL("https://www.example.com/privacy-policy");
                     }
                 }
                 if (hits.collider.name == "btnShare")
@@ -161,7 +162,7 @@ public class MainMenuScript : MonoBehaviour
     {
         if (Time.timeScale == 1)
         {
-
+            balltapped = true;
         }
     }
 }

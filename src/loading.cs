@@ -14,7 +14,7 @@ public class loading : MonoBehaviour
     }
     IEnumerator load()
     {
-        async = SceneManager.LoadSceneAsync("GamePlay");
+        async = SceneManager.LoadSceneAsync("MainMenu");
         async.allowSceneActivation = false;
         yield return async;
 

@@ -5,6 +5,41 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
+    public void TheLoadingScreenOpensTheMainMenuAfterFiveSeconds()
+    {
+        Play.Start();
+        Play.Do("wait 4.9");
+        Assert.Equal("Loading", Play.Scene);
+        Play.Do("wait 0.2");
+        Assert.Equal("MainMenu", Play.Scene);
+    }
+
+    [Fact]
+    public void TheMenuBallDropsItsHandsAndItsTriggerLetsTheLevelMenuThroughAfterTheSmoke()
+    {
+        Play.Start("MainMenu");
+        GameObject hand = Play.Get<MainMenuScript>().hand[0];
+        Play.Do("wait 2", "tap MenuBall", "wait 0.5");
+        Assert.InRange(hand.GetComponent<SpriteRenderer>().color.a, 0.2f, 0.5f);
+        Assert.Equal(RigidbodyType2D.Dynamic, hand.GetComponent<Rigidbody2D>().bodyType);
+        Play.Do("move MenuBall 0 -2.5", "wait 0.1");
+        Assert.True(Play.Saw("trigger SmokeIn"));
+        Play.Do("wait 0.55");
+        Assert.Equal("MainMenu", Play.Scene);
+        Play.Do("wait 0.1");
+        Assert.True(Play.Saw("trigger SmokeOut"));
+        Assert.Equal("LevelMenu", Play.Scene);
+    }
+
+    [Fact]
+    public void ThePrivacyButtonOpensThePolicy()
+    {
+        Play.Start("MainMenu");
+        Play.Do("tap btnPrivacyPolicy");
+        Assert.True(Play.Saw("open https://www.example.com/privacy-policy"));
+    }
+
+    [Fact]
     public void PlayShowsAnAdOpensTheLevelMenuAndTaps()
     {
         Play.Start("MainMenu");
@@ -20,8 +55,9 @@ public class MenuTests
         Play.Do("tap btnCredits");
         Assert.True(Play.Find("CreditsCanvas").activeSelf);
         Assert.Equal(0, Time.timeScale);
-        Play.Do("tap btnPlay", "tap btnShare", "tap btnPrivacyPolicy", "wait 0.1");
+        Play.Do("tap btnPlay", "tap btnShare", "tap btnPrivacyPolicy", "tap MenuBall", "wait 0.1");
         Assert.Equal("MainMenu", Play.Scene);
+        Assert.Equal(RigidbodyType2D.Kinematic, Play.Get<MainMenuScript>().hand[0].GetComponent<Rigidbody2D>().bodyType);
         Assert.DoesNotContain(Engine.Lines, l => l.StartsWith("ad ") || l.StartsWith("android ") || l.StartsWith("open "));
         Play.Do("click btnCreditsClose");
         Assert.Null(Play.Find("CreditsCanvas"));
