@@ -60,7 +60,7 @@ public class ButtonManager : MonoBehaviour {
 	}
 	public void btnRateUs(){
 
-		PlayerPrefs.SetInt("RateUs",1);
+		PlayerPrefs.SetInt("Rate Us",1);
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.rateapp");
 	}
 	public void btnRight(){

@@ -41,6 +41,66 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheBallOnTheStickmanCompletesTheLevelWithAnAdEverySecondAndNoneAfterTheLast()
+    {
+        Play.Start("Level 1");
+        Play.Do("move Ball 0 -4", "wait 0.1");
+        Assert.True(Play.Saw("sound Stickman"));
+        Assert.NotNull(Play.Find("Blood(Clone)"));
+        Assert.NotNull(Play.Find("Effects(Clone)"));
+        Play.Do("wait 0.6");
+        Assert.InRange(Play.Find("BG").GetComponent<SpriteRenderer>().color.r, 0.4f, 0.6f);
+        Assert.False(Play.Saw("trigger SmokeIn"));
+        Play.Do("wait 0.15");
+        Assert.True(Play.Saw("trigger SmokeIn") && Play.Saw("sound Swipe"));
+        Play.Do("wait 0.4");
+        Assert.Null(Play.Find("Blood(Clone)"));
+        Assert.Equal("Level 1", Play.Scene);
+        Play.Do("wait 0.1");
+        Assert.Equal("Level 2", Play.Scene);
+        Assert.False(Play.Saw("ad video"));
+        Play.Do("move Ball 0 -4", "wait 1.4");
+        Assert.Equal("Level 3", Play.Scene);
+        Assert.True(Play.Saw("ad video"));
+        Play.Start("Level 60");
+        Play.Do("move Ball 0 -4", "wait 2");
+        Assert.Equal("Level 60", Play.Scene);
+    }
+
+    [Fact]
+    public void TheGoalCheersAndSpringsAndObstaclesSoundAtMostOncePerLock()
+    {
+        Play.Start("Level 1");
+        Play.Do("move Ball -2 -1", "wait 0.1");
+        Assert.True(Play.Saw("sound CompSound") && Play.Saw("sound CompSound1") && Play.Saw("sound Success"));
+        Play.Do("move Ball 2 -1", "wait 0.1", "move Ball 0 1", "wait 0.8", "move Ball 2 -1", "wait 0.1");
+        Assert.Equal(1, Play.Count("sound Spring"));
+        Play.Do("move Ball 0 1", "wait 0.2", "move Ball 2 -1", "wait 0.1", "move Ball 0 1", "wait 1");
+        Assert.Equal(2, Play.Count("sound Spring"));
+        Play.Do("move Ball -1 -2.5", "wait 0.1", "move Ball 0 1", "wait 0.1", "move Ball -1 -2.5", "wait 0.1");
+        Assert.Equal(1, Play.Count("sound ColSound"));
+        Play.Do("move Ball 0 1", "wait 0.2", "move Ball -1 -2.5", "wait 0.1");
+        Assert.Equal(2, Play.Count("sound ColSound"));
+    }
+
+    [Fact]
+    public void ClosingTheLovePromptCountsAndRatingOrMoreGamesEndsThePrompts()
+    {
+        Play.Start("Level 8");
+        Play.Do("click btnLovedPlayingCanvasNo");
+        Assert.Equal(1, PlayerPrefs.GetInt("Closed"));
+        Assert.False(Play.Get<GameManager>().LovePlayingCanvas.activeSelf);
+        foreach ((string button, string app) in new[] { ("btnRateUs", "rateapp"), ("btnMoreGames", "moregames") })
+        {
+            Play.Start("Level 15", ("Closed", 1));
+            Assert.True(Play.Get<GameManager>().LovePlayingCanvas.activeSelf);
+            Play.Do("click " + button, "click btnReload", "wait 0.3");
+            Assert.True(Play.Saw("open https://play.google.com/store/apps/details?id=com.example." + app));
+            Assert.False(Play.Get<GameManager>().LovePlayingCanvas.activeSelf);
+        }
+    }
+
+    [Fact]
     public void TappingTheBallDropsAndHidesItsHands()
     {
         Play.Start("Level 1");
