@@ -130,6 +130,10 @@ public class LevelTests
         Assert.True(manager.OfferCanvas.activeSelf);
         Play.Do("click btnOfferCanvasNo");
         Assert.False(manager.OfferCanvas.activeSelf);
+        PlayerPrefs.SetInt("PowerUps", 1);
+        Play.Do("move Ball(Clone) 0 1", "wait 0.1", "move Ball(Clone) 0 -9", "wait 0.1");
+        Assert.Equal(3, Play.Count("sound Fail"));
+        Assert.False(manager.OfferCanvas.activeSelf);
     }
 
     [Fact]

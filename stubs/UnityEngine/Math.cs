@@ -74,7 +74,7 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) => random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + random.Next((1 << 24) + 1) / (float)(1 << 24) * (max - min);
     }
 
     public static class Time
