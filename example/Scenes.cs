@@ -39,9 +39,12 @@ public static class Scenes
     {
         for (int i = 0; i < fields.Length; i += 2)
         {
-            Type t = c.GetType();
-            while (t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) t = t.BaseType;
-            t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, fields[i + 1]);
+            FieldInfo f = null;
+            for (Type t = c.GetType(); f == null; t = t.BaseType)
+            {
+                f = t.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            }
+            f.SetValue(c, fields[i + 1]);
         }
         return c;
     }

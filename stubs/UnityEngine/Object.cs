@@ -27,11 +27,12 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object to))
+                        object value = f.GetValue(c);
+                        if (value is Object o && map.TryGetValue(o, out Object to))
                         {
                             f.SetValue(c, to);
                         }
-                        else if (f.GetValue(c) is Object[] a && a.Length > 0)
+                        else if (value is Object[] a && a.Length > 0)
                         {
                             var b = (Object[])a.Clone();
                             for (int i = 0; i < b.Length; i++)
