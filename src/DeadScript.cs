@@ -30,13 +30,13 @@ public class DeadScript : MonoBehaviour
             Invoke("Instati", 1);
             if (deads % 4 == 0)
             {
-                deads++;
             }
             else if (PlayerPrefs.GetInt("PowerUps") == 0)
             {
                 FindObjectOfType<GameManager>().offerCanvasDisplay();
 
             }
+            deads++;
 
         }
     }

@@ -155,7 +155,7 @@ public class GamePromoManager : MonoBehaviour {
         wwwtex2 = new WWW(iconPromo.IconLinks[index2].ToString());
         yield return new WaitForSeconds(2);
         yield return wwwtex2;
-        if (wwwtex2.texture != null)
+        if (wwwtex2.error == null && wwwtex2.texture != null)
         {
             iconloaded = true;
             Loadediconsprite = Sprite.Create(wwwtex2.texture, new Rect(0f, 0f, wwwtex2.texture.width, wwwtex2.texture.height), new Vector2(0.5f, 0.5f), 100f);
@@ -181,7 +181,7 @@ public class GamePromoManager : MonoBehaviour {
         wwwtex = new WWW(promoData.ImgLink[index].ToString());
         yield return new WaitForSeconds(2);
         yield return wwwtex;
-        if (wwwtex.texture != null)
+        if (wwwtex.error == null && wwwtex.texture != null)
         {
             AdLoaded = true;
             Debug.Log("add loaded");

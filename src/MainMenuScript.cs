@@ -133,10 +133,10 @@ public class MainMenuScript : MonoBehaviour
             {
                 if (Time.timeScale == 1)
                 {
-                    // The ad is requested first, then LevelMenu is loaded directly and the tap
-                    // sound plays.
+                    // The ad is requested first, then the LevelMenu load begun in Start is let
+                    // through and the tap sound plays.
                     Advertisement.Show();
-                    SceneManager.LoadScene("LevelMenu");
+                    Masync.allowSceneActivation = true;
                     FindObjectOfType<AudioManager>().ButtonTap.Play();
 
                 }

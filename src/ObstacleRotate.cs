@@ -39,6 +39,7 @@ public class ObstacleRotate : MonoBehaviour
         if (click == 2 && clickTime < 0.5)
         {
             click = 0;
+            clickTime = 0;
             transform.Rotate(0, 0, 180);
         }
 

@@ -115,7 +115,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void AFallRestartsTheBallAndFromTheSecondOffersAVideo()
+    public void AFallRestartsTheBallAndOffersAVideoOnThreeFallsInFour()
     {
         Play.Start("Level 1");
         GameManager manager = Play.Get<GameManager>();
@@ -133,6 +133,12 @@ public class LevelTests
         PlayerPrefs.SetInt("PowerUps", 1);
         Play.Do("move Ball(Clone) 0 1", "wait 0.1", "move Ball(Clone) 0 -9", "wait 0.1");
         Assert.Equal(3, Play.Count("sound Fail"));
+        Assert.False(manager.OfferCanvas.activeSelf);
+        PlayerPrefs.SetInt("PowerUps", 0);
+        Play.Do("move Ball(Clone) 0 1", "wait 0.1", "move Ball(Clone) 0 -9", "wait 0.1");
+        Assert.True(manager.OfferCanvas.activeSelf);
+        Play.Do("click btnOfferCanvasNo", "move Ball(Clone) 0 1", "wait 0.1", "move Ball(Clone) 0 -9", "wait 0.1");
+        Assert.Equal(5, Play.Count("sound Fail"));
         Assert.False(manager.OfferCanvas.activeSelf);
     }
 
@@ -224,6 +230,8 @@ public class LevelTests
         Assert.Equal(0, Play.Find("RotateObstacle").transform.localEulerAngles.z);
         Play.Do("tap RotateObstacle", "tap RotateObstacle");
         Assert.Equal(180, Play.Find("RotateObstacle").transform.localEulerAngles.z);
+        Play.Do("tap RotateObstacle", "wait 0.4", "tap RotateObstacle", "tap RotateObstacle", "wait 0.2", "tap RotateObstacle");
+        Assert.Equal(180, Play.Find("RotateObstacle").transform.localEulerAngles.z % 360);
     }
 
     [Fact]
