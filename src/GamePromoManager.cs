@@ -152,7 +152,7 @@ public class GamePromoManager : MonoBehaviour {
     public IEnumerator LoadIconsad()
     {
         index2 = Random.Range(0, jsoniconvale["buttons"].Count);
-        wwwtex2 = new WWW(iconPromo.IconLinks[index2].ToString());
+        wwwtex2 = new WWW(iconPromo.IconLinks[index2]);
         yield return new WaitForSeconds(2);
         yield return wwwtex2;
         if (wwwtex2.error == null && wwwtex2.texture != null)
@@ -176,9 +176,9 @@ public class GamePromoManager : MonoBehaviour {
         }
         else
         {
-            wwwtex = new WWW(promoData.PortraitImg[index].ToString());
+            wwwtex = new WWW(promoData.PortraitImg[index]);
         }
-        wwwtex = new WWW(promoData.ImgLink[index].ToString());
+        wwwtex = new WWW(promoData.ImgLink[index]);
         yield return new WaitForSeconds(2);
         yield return wwwtex;
         if (wwwtex.error == null && wwwtex.texture != null)

@@ -30,7 +30,7 @@ public class PlanePowerScript : MonoBehaviour
 
     void GeneratePowerBall()
     {
-        GameObject go = Instantiate(powerBall, gameObject.transform.GetChild(0).position, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(powerBall, gameObject.transform.GetChild(0).position, Quaternion.identity);
         // A force of (-1,-1)*120 pushes each ball down and to the left with equal x and y parts.
         go.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1, -1) * 120);
 

@@ -378,7 +378,7 @@ public class PlayerScript : MonoBehaviour
     {
         // A copy of Effects is spawned 5 units below the camera at a random x from -2.5 to 2.5.
         // Its height scale is a random int from 50 to 89, and it is drawn at sorting order -15.
-        var efg = Instantiate(Effects, Camera.main.transform.position + new Vector3(Random.Range(-2.5f, 2.5f), -5, 10), Quaternion.identity) as GameObject;
+        var efg = Instantiate(Effects, Camera.main.transform.position + new Vector3(Random.Range(-2.5f, 2.5f), -5, 10), Quaternion.identity);
         efg.transform.localScale = new Vector3(10, Random.Range(50, 90), 1);
         efg.transform.GetChild(0).gameObject.GetComponent<ParticleSystemRenderer>().sortingOrder = -15;
         efg.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().startColor = myCol[Random.Range(0, myCol.Length)];
