@@ -63,9 +63,7 @@ public class ObstacleMove : MonoBehaviour
     void OnMouseDown()
     {
         FindObjectOfType<AudioManager>().Tap.Play();
-        Vector3 mousepos = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0, 0, 10);
-        Vector3 pos = transform.position;
-        finPos = mousepos - pos;
+        finPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0, 0, 10) - transform.position;
 
 
         tapped = true;

@@ -357,9 +357,8 @@ public class PlayerScript : MonoBehaviour
         Effects.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().startColor = myCol[Random.Range(0, myCol.Length)];
         comp = true;
         GenerateParticles();
-        int SceneIndex = SceneManager.GetActiveScene().buildIndex;
         // On the last scene in Build Settings nothing is scheduled, so play stays on that level.
-        if (SceneIndex + 1 < SceneManager.sceneCountInBuildSettings)
+        if (SceneManager.GetActiveScene().buildIndex + 1 < SceneManager.sceneCountInBuildSettings)
         {
             Invoke("ParticalEff", 0.8f);
             Invoke("Next", 1.3f);
