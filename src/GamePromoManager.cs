@@ -40,9 +40,9 @@ public class GamePromoManager : MonoBehaviour {
     private string PortraitUrl = "http://promo.example/GameLinksPort.json";
     private string IconLinks = "http://promo.example/Icons/IconLinks.json";
 
-    private bool shoad = true;
-    JsonData jsonvale;
-    JsonData jsoniconvale;
+    private bool showAd = true;
+    JsonData jsonValue;
+    JsonData jsonIconValue;
     private int index;
     private int index2;
     private bool AdLoaded;
@@ -54,7 +54,7 @@ public class GamePromoManager : MonoBehaviour {
     [HideInInspector]
     public Sprite Loadediconsprite;
     [HideInInspector]
-    public string LoadediconLick;
+    public string LoadediconLink;
 
     [SerializeField] private Texture buttonClose;
     [SerializeField] private Texture buttonPlay;
@@ -114,44 +114,44 @@ public class GamePromoManager : MonoBehaviour {
     private void ProcessIconjson(string jsonString)
     {
 
-        jsoniconvale = JsonMapper.ToObject(jsonString);
+        jsonIconValue = JsonMapper.ToObject(jsonString);
         parseJsonIcon r = new parseJsonIcon();
-        r.title = jsoniconvale["title"].ToString();
-        r.id = jsoniconvale["ID"].ToString();
+        r.title = jsonIconValue["title"].ToString();
+        r.id = jsonIconValue["ID"].ToString();
         r.but_title = new ArrayList();
         r.but_image = new ArrayList();
 
-        for (int x = 0; x < jsoniconvale["buttons"].Count; x++)
+        for (int x = 0; x < jsonIconValue["buttons"].Count; x++)
         {
-            iconPromo.PlayLinks.Add(jsoniconvale["buttons"][x]["title"].ToString());
-            iconPromo.IconLinks.Add(jsoniconvale["buttons"][x]["image"].ToString());
-            r.but_title.Add(jsoniconvale["buttons"][x]["title"].ToString());
-            r.but_image.Add(jsoniconvale["buttons"][x]["image"].ToString());
+            iconPromo.PlayLinks.Add(jsonIconValue["buttons"][x]["title"].ToString());
+            iconPromo.IconLinks.Add(jsonIconValue["buttons"][x]["image"].ToString());
+            r.but_title.Add(jsonIconValue["buttons"][x]["title"].ToString());
+            r.but_image.Add(jsonIconValue["buttons"][x]["image"].ToString());
         }
         StartCoroutine(LoadIconsad());
     }
     private void Processjson(string jsonString)
     {
-        jsonvale = JsonMapper.ToObject(jsonString);
+        jsonValue = JsonMapper.ToObject(jsonString);
         parseJSON r = new parseJSON();
-        r.title = jsonvale["title"].ToString();
-        r.id = jsonvale["ID"].ToString();
+        r.title = jsonValue["title"].ToString();
+        r.id = jsonValue["ID"].ToString();
         r.but_title = new ArrayList();
         r.but_image = new ArrayList();
 
-        for (int x = 0; x < jsonvale["buttons"].Count; x++)
+        for (int x = 0; x < jsonValue["buttons"].Count; x++)
         {
-            promoData.PlayLink.Add(jsonvale["buttons"][x]["title"].ToString());
-            promoData.ImgLink.Add(jsonvale["buttons"][x]["image"].ToString());
-            promoData.PortraitImg.Add(jsonvale["buttons"][x]["image"].ToString());
-            r.but_title.Add(jsonvale["buttons"][x]["title"].ToString());
-            r.but_image.Add(jsonvale["buttons"][x]["image"].ToString());
+            promoData.PlayLink.Add(jsonValue["buttons"][x]["title"].ToString());
+            promoData.ImgLink.Add(jsonValue["buttons"][x]["image"].ToString());
+            promoData.PortraitImg.Add(jsonValue["buttons"][x]["image"].ToString());
+            r.but_title.Add(jsonValue["buttons"][x]["title"].ToString());
+            r.but_image.Add(jsonValue["buttons"][x]["image"].ToString());
         }
         StartCoroutine(LoadAd());
     }
     public IEnumerator LoadIconsad()
     {
-        index2 = Random.Range(0, jsoniconvale["buttons"].Count);
+        index2 = Random.Range(0, jsonIconValue["buttons"].Count);
         wwwtex2 = new WWW(iconPromo.IconLinks[index2]);
         yield return new WaitForSeconds(2);
         yield return wwwtex2;
@@ -159,7 +159,7 @@ public class GamePromoManager : MonoBehaviour {
         {
             iconloaded = true;
             Loadediconsprite = Sprite.Create(wwwtex2.texture, new Rect(0f, 0f, wwwtex2.texture.width, wwwtex2.texture.height), new Vector2(0.5f, 0.5f), 100f);
-            LoadediconLick = iconPromo.PlayLinks[index2];
+            LoadediconLink = iconPromo.PlayLinks[index2];
             Debug.Log("icon loaded");
         }
         else
@@ -170,7 +170,7 @@ public class GamePromoManager : MonoBehaviour {
     }
     public IEnumerator LoadAd()
     {
-        index = Random.Range(0, jsonvale["buttons"].Count);
+        index = Random.Range(0, jsonValue["buttons"].Count);
         if (IsPortrait)
         {
         }
@@ -194,7 +194,7 @@ public class GamePromoManager : MonoBehaviour {
     }
     private void OnGUI()
     {
-        if (AdLoaded && shoad)
+        if (AdLoaded && showAd)
         {
           
             GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), wwwtex.texture, ScaleMode.StretchToFill, true, 2f);
@@ -221,11 +221,11 @@ public class GamePromoManager : MonoBehaviour {
     }
     public void ShowPromoAdvertisement()
     {
-        shoad = true;
+        showAd = true;
     }
     public void OnAdClose()
     {
-        shoad = false;
+        showAd = false;
         StartCoroutine(Start());
     }
 }

@@ -150,7 +150,7 @@ public class MainMenuScript : MonoBehaviour
     {
         // This method is public so a UI event can call it, and it opens the link stored by the
         // promo manager alongside the icon.
-        Application.OpenURL(GamePromoManager._GamePromoManager.LoadediconLick);
+        Application.OpenURL(GamePromoManager._GamePromoManager.LoadediconLink);
     }
 
     void Animations()
