@@ -59,7 +59,7 @@ public class PlayerScript : MonoBehaviour
     void Start()
     {
         smoke = false;
-        // This Animator receives the SmokeIn trigger from ParticalEff.
+        // This Animator receives the SmokeIn trigger from SmokeEffect.
         anim = GameObject.FindGameObjectWithTag("Smoky").GetComponentInChildren<Animator>();
         levelfail = false;
         bs = FindObjectOfType<BallPowerScript>();
@@ -249,9 +249,9 @@ public class PlayerScript : MonoBehaviour
     {
         if (col.collider.tag == "stickman")
         {
-            // Levelpaar schedules ParticalEff for 0.8 s later, so setting smoke after the call
+            // LevelComplete schedules SmokeEffect for 0.8 s later, so setting smoke after the call
             // still takes effect.
-            Levelpaar();
+            LevelComplete();
             levelfail = true;
             smoke = true;
 
@@ -350,7 +350,7 @@ public class PlayerScript : MonoBehaviour
         Debug.Log(SceneManager.GetActiveScene().name + " Displayed");
     }
 
-    public void Levelpaar()
+    public void LevelComplete()
     {
         // The particle colour is picked at random from myCol and set on the first child of the
         // Effects prefab.
@@ -360,7 +360,7 @@ public class PlayerScript : MonoBehaviour
         // On the last scene in Build Settings nothing is scheduled, so play stays on that level.
         if (SceneManager.GetActiveScene().buildIndex + 1 < SceneManager.sceneCountInBuildSettings)
         {
-            Invoke("ParticalEff", 0.8f);
+            Invoke("SmokeEffect", 0.8f);
             Invoke("Next", 1.3f);
 
             Debug.Log(SceneManager.GetActiveScene().name + " Loaded in Asynchro");
@@ -377,10 +377,10 @@ public class PlayerScript : MonoBehaviour
     {
         // A copy of Effects is spawned 5 units below the camera at a random x from -2.5 to 2.5.
         // Its height scale is a random int from 50 to 89, and it is drawn at sorting order -15.
-        var efg = Instantiate(Effects, Camera.main.transform.position + new Vector3(Random.Range(-2.5f, 2.5f), -5, 10), Quaternion.identity);
-        efg.transform.localScale = new Vector3(10, Random.Range(50, 90), 1);
-        efg.transform.GetChild(0).gameObject.GetComponent<ParticleSystemRenderer>().sortingOrder = -15;
-        efg.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().startColor = myCol[Random.Range(0, myCol.Length)];
+        var effect = Instantiate(Effects, Camera.main.transform.position + new Vector3(Random.Range(-2.5f, 2.5f), -5, 10), Quaternion.identity);
+        effect.transform.localScale = new Vector3(10, Random.Range(50, 90), 1);
+        effect.transform.GetChild(0).gameObject.GetComponent<ParticleSystemRenderer>().sortingOrder = -15;
+        effect.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().startColor = myCol[Random.Range(0, myCol.Length)];
     }
 
     public void Next()
@@ -399,7 +399,7 @@ public class PlayerScript : MonoBehaviour
 
     }
 
-    void ParticalEff()
+    void SmokeEffect()
     {
         // smoke limits the trigger and the swipe sound to one play per completion, and it is
         // cleared afterwards.
