@@ -27,7 +27,7 @@ public class DeadScript : MonoBehaviour
         {
 
             FindObjectOfType<AudioManager>().Fail[Random.Range(0, FindObjectOfType<AudioManager>().Fail.Length)].Play();
-            Invoke("Instati", 1);
+            Invoke("Respawn", 1);
             if (deads % 4 == 0)
             {
             }
@@ -44,7 +44,7 @@ public class DeadScript : MonoBehaviour
     {
 
     }
-    void Instati()
+    void Respawn()
     {
         Camera.main.transform.position = new Vector3(0, 0, -10);
         Instantiate(PlayerPrefab, startPos, Quaternion.identity);

@@ -20,11 +20,11 @@ public class GravityScript : MonoBehaviour
         {
 
             GetComponent<CircleCollider2D>().enabled = false;
-            Invoke("truekarega", 1);
+            Invoke("EnableCollider", 1);
 
         }
     }
-    void truekarega()
+    void EnableCollider()
     {
         GetComponent<CircleCollider2D>().enabled = true;
     }
