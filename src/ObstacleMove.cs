@@ -17,7 +17,7 @@ public class ObstacleMove : MonoBehaviour
     float tappedTime;
 
 
-    Vector3 finPos;
+    Vector3 grabOffset;
     // Use this for initialization
     void Start()
     {
@@ -50,9 +50,9 @@ public class ObstacleMove : MonoBehaviour
             Time.timeScale = 0.5f;
             obstacleBG.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0.4f);
             // The same +10 on z is added in OnMouseDown, so it cancels out in the offset.
-            // Subtracting finPos keeps the grab point under the finger: grabbing 0.5 right of the
+            // Subtracting grabOffset keeps the grab point under the finger: grabbing 0.5 right of the
             // centre keeps the centre 0.5 left of the touch.
-            transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0, 0, 10) - finPos;
+            transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0, 0, 10) - grabOffset;
             // Clamping after the move keeps x within [xMin, xMax] and y within [yMin, yMax].
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, xMin, xMax), Mathf.Clamp(transform.position.y, yMin, yMax), transform.position.z);
 
@@ -63,7 +63,7 @@ public class ObstacleMove : MonoBehaviour
     void OnMouseDown()
     {
         FindObjectOfType<AudioManager>().Tap.Play();
-        finPos = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0, 0, 10) - transform.position;
+        grabOffset = Camera.main.ScreenToWorldPoint(Input.mousePosition) + new Vector3(0, 0, 10) - transform.position;
 
 
         tapped = true;
